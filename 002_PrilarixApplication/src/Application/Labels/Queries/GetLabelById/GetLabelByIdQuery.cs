@@ -1,0 +1,5 @@
+namespace Prilarix.Application.Features.Labels.Queries.GetLabelById;
+
+public class GetLabelByIdQuery : GetByIdQuery<LabelViewModel>
+{
+}

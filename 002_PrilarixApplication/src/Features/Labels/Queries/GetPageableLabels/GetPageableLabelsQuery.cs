@@ -1,0 +1,6 @@
+namespace Prilarix.Application.Features.Labels.Queries.GetPageableLabels;
+
+public class GetPageableLabelsQuery : GetPageableQuery<LabelViewModel>
+{
+    public Guid SectionId { get; set; }
+}

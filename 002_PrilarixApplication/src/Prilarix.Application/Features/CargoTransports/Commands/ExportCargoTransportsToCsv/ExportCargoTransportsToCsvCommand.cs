@@ -1,0 +1,12 @@
+using Prilarix.Application.Features.Common.Commands.ExportToCsv;
+using System.Text.Json.Serialization;
+
+namespace Prilarix.Application.Features.CargoTransports.Commands.ExportCargoTransportsToCsv;
+
+public class ExportCargoTransportsToCsvCommand : ExportToCsvCommand
+{
+    [JsonIgnore] public Guid? CargoId { get; set; }
+    [JsonIgnore] public Guid? ProjectId { get; set; }
+    [JsonIgnore] public Guid? CargoTransportId { get; set; }
+    [JsonIgnore] public DateTime? ArrivalDate { get; set; }
+}

@@ -1,0 +1,9 @@
+using Prilarix.Application.Features.Common.Commands.ExportToCsv;
+
+namespace Prilarix.Application.Features.Packings.Commands.ExportPackinfsToCsv;
+
+public class ExportPackingsToCsvCommand : ExportToCsvCommand
+{
+     public Guid? CargoTransportId { get; set; }
+
+}

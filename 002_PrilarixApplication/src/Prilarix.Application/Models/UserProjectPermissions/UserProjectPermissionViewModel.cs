@@ -1,0 +1,13 @@
+using Prilarix.Domain.Common;
+
+namespace Prilarix.Application.Models.UserProjectPermissions
+{
+    public class UserProjectPermissionViewModel : BaseAuditableEntity
+    {
+        public Guid UserId { get; set; }
+        public Guid ProjectId { get; set; }
+        public Guid? AreaId { get; set; }
+        public Guid? SectionId { get; set; }
+        public string Name { get; set; }
+    }
+}

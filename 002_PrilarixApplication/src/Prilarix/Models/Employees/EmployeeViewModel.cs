@@ -1,0 +1,5 @@
+namespace Prilarix.Application.Models.Employees;
+
+internal class EmployeeViewModel
+{
+}

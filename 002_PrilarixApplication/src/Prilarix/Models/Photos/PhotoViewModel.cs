@@ -1,0 +1,10 @@
+using Prilarix.Domain.Common;
+
+namespace Prilarix.Application.Models.Photos;
+
+public class PhotoViewModel : BaseAuditableEntity
+{
+    public string Name { get; set; }
+    public byte[] FileBytes { get; set; }
+    public bool? HasComments { get; set; } = false;
+}

@@ -1,0 +1,7 @@
+using AutoMapper;
+
+namespace Prilarix.Application.Profiles;
+
+public class AttachmentProfile : Profile
+{
+}

@@ -1,0 +1,7 @@
+using AutoMapper;
+
+namespace Prilarix.Application.Profiles;
+
+public class AutomapperProfile : Profile
+{
+}

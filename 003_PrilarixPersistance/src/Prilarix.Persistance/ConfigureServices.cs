@@ -8,8 +8,12 @@ namespace Microsoft.Extensions.DependencyInjection
     {
         public static IServiceCollection AddPersistanceServices(this IServiceCollection services, IConfiguration configuration)
         {
+            if (configuration["DatabaseProvider"] == "Sqlite")
+                services.AddDbContext<PrilarixDbContext>(options => options.UseSqlite(configuration.GetConnectionString("PrilarixDb")), ServiceLifetime.Scoped, ServiceLifetime.Scoped);
+            else
             services.AddDbContext<PrilarixDbContext>(options => options.UseSqlServer(configuration.GetConnectionString("PrilarixDb"), builder => 
             { builder.MigrationsAssembly(typeof(PrilarixDbContext).Assembly.FullName); }), ServiceLifetime.Scoped, ServiceLifetime.Scoped);
+            services.AddScoped<IPrilarixDbContext>(provider => provider.GetRequiredService<PrilarixDbContext>());
             return services;
         }
     }

@@ -7,7 +7,7 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Prilarix.Persistance.Migrations
 {
-    [DbContext(typeof(IPrilarixDbContext))]
+    [DbContext(typeof(PrilarixDbContext))]
     [Migration("20230727110802_InitialCreate")]
     public partial class InitialCreate : Migration
     {

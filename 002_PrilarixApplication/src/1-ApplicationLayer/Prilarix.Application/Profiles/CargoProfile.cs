@@ -37,7 +37,7 @@ namespace Prilarix.Application.Profiles
                 .ForMember(dest => dest.LoadedAndWaiting, opt =>
                     opt.MapFrom(src => src.Transports.Count(t => t.Status == TransportStatus.LoadedAndWaiting)))
                 .ForMember(dest => dest.LoadedAndShipped, opt =>
-                    opt.MapFrom(src => src.Transports.Count(t => t.Status == TransportStatus.Shipped)))
+                    opt.MapFrom(src => src.Transports.Count(t => t.Status == TransportStatus.LoadedAndShipped)))
                 .ForMember(dest => dest.TransportsCount, opt =>
                     opt.MapFrom(src => src.Transports.Count()))
                 .ForMember(dest => dest.TodayArrived, opt =>

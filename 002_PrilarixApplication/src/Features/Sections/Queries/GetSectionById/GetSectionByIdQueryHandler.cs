@@ -15,6 +15,8 @@ public class GetSectionByIdQueryHandler : GetByIdQueryHandler<SectionEntity, Get
     {
         return base.GetFilteredQuery(request)
             .Include(s => s.Area)
+            .Include(s => s.Area.Project)
+            .Include(s => s.Attachments.Where(a => a.IsActive))
             .Include(s => s.Labels);
     }
 }

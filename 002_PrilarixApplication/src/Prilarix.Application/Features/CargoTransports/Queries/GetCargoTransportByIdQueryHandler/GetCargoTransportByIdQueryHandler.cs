@@ -27,6 +27,7 @@ public class GetCargoTransportByIdQueryHandler : GetByIdQueryHandler<CargoTransp
     protected override IQueryable<CargoTransportEntity> GetFilteredQuery(GetCargoTransportByIdQuery request)
     {
         return DbSet
+            .Include(p => p.Cargo)
             .Include(p => p.Photos.Where(x => x.IsActive));
     }
 

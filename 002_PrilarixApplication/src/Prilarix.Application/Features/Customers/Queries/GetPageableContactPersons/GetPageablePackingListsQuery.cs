@@ -1,10 +1,8 @@
 using AutoMapper;
 using MediatR;
 using Prilarix.Application.Features.Common.Queries.GetPageable;
-using Prilarix.Application.Models.Pagination;
 using Prilarix.Application.Models.Customers;
 using Prilarix.Domain.Entities;
-using Prilarix.Persistance.Constants;
 using Prilarix.Persistance.Context;
 using System;
 using System.Linq.Expressions;

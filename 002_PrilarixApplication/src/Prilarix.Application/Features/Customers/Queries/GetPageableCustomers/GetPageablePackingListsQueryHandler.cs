@@ -2,7 +2,6 @@ using AutoMapper;
 using Microsoft.EntityFrameworkCore;
 using Prilarix.Application.Features.Common.Queries.GetPageable;
 using Prilarix.Application.Models.Customers;
-using Prilarix.Application.Models.Pagination;
 using Prilarix.Domain.Entities;
 using Prilarix.Persistance.Context;
 using System;

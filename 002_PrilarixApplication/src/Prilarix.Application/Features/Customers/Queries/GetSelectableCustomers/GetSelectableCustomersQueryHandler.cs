@@ -1,7 +1,6 @@
 using AutoMapper;
 using Microsoft.EntityFrameworkCore;
 using Prilarix.Application.Features.Common.Queries.GetSelectable;
-using Prilarix.Application.Models.Common;
 using Prilarix.Application.Models.Customers;
 using Prilarix.Domain.Entities;
 using Prilarix.Persistance.Context;

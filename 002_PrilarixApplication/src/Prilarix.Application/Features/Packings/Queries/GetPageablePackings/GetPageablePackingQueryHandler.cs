@@ -44,6 +44,7 @@ namespace Prilarix.Application.Features.Packings.Queries.GetPageablePackings
 				.Include(p => p.Label)
 				.ThenInclude(p => p.Section)
 				.ThenInclude(p => p.Area)
+				.Include(p => p.Label).ThenInclude(p => p.ParentLabel)
 				.Where(p => p.TransportId == request.TransportId);
 
 		protected override Expression<Func<PackingEntity, bool>> FilterExpression(string word)

@@ -1,5 +1,4 @@
 using AutoMapper;
-using Prilarix.Application.Contracts.Interfaces;
 using Prilarix.Application.Features.Common;
 using Prilarix.Application.Features.Common.Queries.GetById;
 using Prilarix.Application.Models.Projects;

@@ -1,0 +1,6 @@
+namespace Prilarix.Application.Features.Common.Queries.GetById
+{
+    public class GetByIdQuery<TResponse> : BaseIdentifiableRequest<TResponse>
+    {
+    }
+}

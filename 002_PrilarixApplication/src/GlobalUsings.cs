@@ -1,0 +1,16 @@
+global using System.Linq.Expressions;
+global using System.Net;
+global using System.Text.RegularExpressions;
+global using AutoMapper;
+global using Microsoft.EntityFrameworkCore;
+global using Microsoft.Extensions.Options;
+global using Prilarix.Application.Features.Common;
+global using Prilarix.Application.Features.Common.Queries;
+global using Prilarix.Application.Features.Common.Queries.GetById;
+global using Prilarix.Application.Features.Common.Queries.GetPageable;
+global using Prilarix.Application.Features.Common.Queries.GetPhotosById;
+global using Prilarix.Application.Models.Labels;
+global using Prilarix.Application.Models.Photos;
+global using Prilarix.Domain.Entities;
+global using Prilarix.Infrastructure.Configuration;
+global using Prilarix.Persistance.Context;

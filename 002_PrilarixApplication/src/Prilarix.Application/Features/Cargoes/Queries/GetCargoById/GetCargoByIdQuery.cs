@@ -1,0 +1,8 @@
+using Prilarix.Application.Models.Cargoes;
+
+namespace Prilarix.Application.Features.Cargoes.Queries.GetCargoById
+{
+    public class GetCargoByIdQuery : GetByIdQuery<CargoViewModel>
+    {
+    }
+}

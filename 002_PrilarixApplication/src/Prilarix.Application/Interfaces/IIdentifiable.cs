@@ -1,0 +1,7 @@
+namespace Prilarix.Application.Interfaces
+{
+    public interface IIdentifiable
+    {
+        Guid Id { get; set; }
+    }
+}

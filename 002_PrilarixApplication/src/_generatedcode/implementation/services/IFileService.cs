@@ -1,0 +1,6 @@
+namespace Prilarix.Application.Services.FileService;
+
+public interface IFileService
+{
+    byte[] LoadFileBytes(string filePath);
+}

@@ -1,0 +1,36 @@
+using Prilarix.Domain.Common;
+using Prilarix.Domain.Enums;
+
+namespace Prilarix.Domain.Entities;
+
+public class CargoTransportEntity : BaseAuditableEntity, IHasPhotos
+{
+    public Guid CargoId { get; set; }
+    public CargoEntity Cargo { get; set; }
+    public string? Transport { get; set; }
+    public TransportStatus Status { get; set; }
+    public string? Shipment { get; set; }
+    public string? ShippingTo { get; set; }
+    public string? Type { get; set; }
+    public DateTime ShippingDate { get; set; }
+    public DateTime Arrived { get; set; }
+    public DateTime? Departure { get; set; }
+    public DateTime? LoadingDate { get; set; }
+    public string? TruckNr { get; set; }
+    public string? TrailerNr { get; set; }
+    public string? CMR { get; set; }
+    public string? DriversName { get; set; }
+    public CargoType? CargoType { get; set; }
+    public float? Tare { get; set; }
+    public string? ContainerNr { get; set; }
+    public float? Net { get; set; }
+    public float? GrossWeight { get; set; }
+    public string? SealNr { get; set; }
+    public string? PackingType { get; set; }
+    public string? CountryOfOrigin { get; set; }
+    public string? PortOfLoading { get; set; }
+    public string? PortOfDischarge { get; set; }
+    public string? Shipper { get; set; }
+    public string? Info { get; set; }
+    public ICollection<PhotoEntity> Photos { get; set; } = new List<PhotoEntity>();
+}

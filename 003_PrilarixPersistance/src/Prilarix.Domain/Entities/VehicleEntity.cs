@@ -1,0 +1,7 @@
+using Prilarix.Domain.Common;
+
+namespace Prilarix.Domain.Entities;
+
+public class VehicleEntity : BaseAuditableEntity
+{
+}

@@ -1,0 +1,8 @@
+namespace Prilarix.Domain.Enums;
+
+public enum HistoryType
+{
+    Created,
+    Modified,
+    Deleted
+}

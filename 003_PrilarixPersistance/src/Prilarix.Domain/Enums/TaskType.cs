@@ -1,0 +1,7 @@
+namespace Prilarix.Domain.Enums;
+
+public enum TaskType
+{
+    Manual,
+    Automated
+}

@@ -1,6 +1,6 @@
 using System.Diagnostics;
+using System.Net;
 using System.Net.Http.Headers;
-using System.Net.Http.Json;
 using System.Security.Claims;
 using System.Text.Json;
 using MediatR;
@@ -20,7 +20,6 @@ namespace Prilarix.Tests;
 /// </summary>
 public class ApiFactory : WebApplicationFactory<Program>
 {
-    public static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
     private readonly byte[] _signingKey = Guid.NewGuid().ToByteArray().Concat(Guid.NewGuid().ToByteArray()).ToArray();
 
     public string Folder { get; } = Directory.CreateTempSubdirectory("prilarix").FullName;
@@ -70,10 +69,10 @@ public class ApiFactory : WebApplicationFactory<Program>
         return client;
     }
 
-    public async Task<JsonElement> GetJson(string url)
+    public async Task<(HttpStatusCode Status, JsonElement Body)> Get(string url)
     {
         var response = await CreateSignedInClient().GetAsync(url);
-        return JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement;
+        return (response.StatusCode, JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement);
     }
 
     public void Seed(params object[] entities)

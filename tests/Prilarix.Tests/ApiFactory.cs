@@ -89,11 +89,15 @@ public class ApiFactory : WebApplicationFactory<Program>
         return await scope.ServiceProvider.GetRequiredService<ISender>().Send(request);
     }
 
-    public static string PdfText(byte[] pdf)
+    /// <summary>Output of a poppler-utils tool (pdftotext, pdfinfo) run on the PDF.</summary>
+    public static string Poppler(string tool, byte[] pdf)
     {
         var file = Path.GetTempFileName();
         File.WriteAllBytes(file, pdf);
-        using var process = Process.Start(new ProcessStartInfo("pdftotext", $"-layout {file} -") { RedirectStandardOutput = true })!;
+        var startInfo = new ProcessStartInfo(tool) { RedirectStandardOutput = true, ArgumentList = { file } };
+        if (tool == "pdftotext")
+            startInfo.ArgumentList.Add("-");
+        using var process = Process.Start(startInfo)!;
         var text = process.StandardOutput.ReadToEnd();
         process.WaitForExit();
         File.Delete(file);

@@ -19,6 +19,11 @@ namespace Prilarix.Application.Features.Common.Queries.GetById
                 return new BaseResponse<TResponse>(HttpStatusCode.OK, Mapper.Map<TResponse>(entity));
             }
 
+            return NotFound(request);
+        }
+
+        protected BaseResponse<TResponse> NotFound(TRequest request)
+        {
             return new BaseResponse<TResponse>(HttpStatusCode.NotFound, null,
                 $"Object of type \"{typeof(TEntity).Name}\" with Id = {request.Id} was not found.");
         }

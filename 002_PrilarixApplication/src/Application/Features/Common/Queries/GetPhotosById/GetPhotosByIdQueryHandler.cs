@@ -18,8 +18,7 @@ namespace Prilarix.Application.Features.Common.Queries.GetPhotosById
             var entity = await GetFilteredQuery(request).FirstOrDefaultAsync(x => x.Id.Equals(request.Id), cancellationToken);
             if (entity == null)
             {
-                return new BaseResponse<IEnumerable<PhotoViewModel>>(HttpStatusCode.NotFound, null,
-                    $"Object of type \"{typeof(TEntity).Name}\" with Id = {request.Id} was not found.");
+                return NotFound(request);
             }
 
             var uploadsFolder = SetDirectory();

@@ -17,8 +17,7 @@ namespace Prilarix.Application.Features.Attachments.Queries.DownloadAttachment
             var path = attachment != null ? Path.Combine(_filesConfig.AttachmentsPath, attachment.FileName) : null;
             if (path == null || !File.Exists(path))
             {
-                return new BaseResponse<IEnumerable<AttachmentViewModel>>(HttpStatusCode.NotFound, null,
-                    $"Object of type \"{typeof(AttachmentEntity).Name}\" with Id = {request.Id} was not found.");
+                return NotFound(request);
             }
 
             var vmAttachment = new AttachmentViewModel

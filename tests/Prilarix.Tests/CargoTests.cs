@@ -145,5 +145,6 @@ public class CargoTests : IClassFixture<CargoFixture>
         Assert.StartsWith($"{CargoFixture.T1};", lines[1]);
         Assert.Contains($";{CargoFixture.ProjectId};{CargoFixture.SteelCargoId};TR-1;Waiting;SH-1;Oslo;", lines[1]);
         Assert.Equal(new[] { "TR-2", "TR-3", "TR-4" }, lines.Skip(2).Select(line => line.Split(';')[5]));
+        Assert.Equal("Shipco", lines[1].Split(';')[Array.IndexOf(lines[0].Split(';'), "Shipper")]);
     }
 }

@@ -66,6 +66,7 @@ namespace Prilarix.Application.Features.CargoTransports.Commands.ExportCargoTran
                 CountryOfOrigin = "CountryOfOrigin",
                 PortOfLoading = "PortOfLoading",
                 PortOfDischarge = "PortOfDischarge",
+                Shipper = "Shipper",
             };
 
             cargoTransportsCsvViewModel.Add(cargoTransportLabelCsv);

@@ -73,6 +73,8 @@ public class MediatorTests : IClassFixture<ProjectFixture>
         Assert.Equal(4, labels.Total);
         labels = (await _api.Send(new GetPageableLabelsQuery { SectionId = ProjectFixture.SectionId, OrderBy = "code", Desc = true })).Content;
         Assert.Equal(new[] { "B10", "C1", "B2", "A3" }, labels.Result.Select(x => x.Code));
+        labels = (await _api.Send(new GetPageableLabelsQuery { SectionId = ProjectFixture.SectionId, OrderBy = "code", SearchTerm = "c1" })).Content;
+        Assert.Equal(("C1", 1), (Assert.Single(labels.Result).Code, labels.Total));
     }
 
     [Fact]

@@ -29,7 +29,7 @@ public class GetPageableLabelsQueryHandler : GetPageableQueryHandler<LabelEntity
         var entities = await GetOrderBy(queryTotal, request.OrderBy, request.Desc).ToListAsync();
 
         // custom sorting by code
-        if (request.OrderBy?.ToLower() == "code" || request.OrderBy == "createDate" && request.IsActive &&
+        if ((request.OrderBy?.ToLower() == "code" || request.OrderBy == "createDate") && request.IsActive &&
             request.SearchTerm == null)
         {
             entities = entities.OrderBy(item => GetFirstPart(item)).ThenBy(item => GetLastPart(item)).ToList();

@@ -23,6 +23,7 @@ using Prilarix.Application.Features.Projects.Queries.GetProjectById;
 using Prilarix.Application.Features.Projects.Queries.GetSelectableProjects;
 using Prilarix.Application.Features.Sections.Queries.GetSectionById;
 using Prilarix.Application.Features.UserProjectPermissions.Queries.GetUserProjectPermissionByProjectId;
+using Prilarix.Application.Models.PackingLists;
 using Prilarix.Application.Services.CsvService;
 using Prilarix.Persistance.Context;
 
@@ -75,6 +76,10 @@ public class MediatorTests : IClassFixture<ProjectFixture>
         Assert.Equal(new[] { "B10", "C1", "B2", "A3" }, labels.Result.Select(x => x.Code));
         labels = (await _api.Send(new GetPageableLabelsQuery { SectionId = ProjectFixture.SectionId, OrderBy = "code", SearchTerm = "c1" })).Content;
         Assert.Equal(("C1", 1), (Assert.Single(labels.Result).Code, labels.Total));
+        labels = (await _api.Send(new GetPageableLabelsQuery { SectionId = ProjectFixture.SectionId, OrderBy = "code", Desc = true, SearchTerm = "b" })).Content;
+        Assert.Equal(new[] { "B10", "B2" }, labels.Result.Select(x => x.Code));
+        labels = (await _api.Send(new GetPageableLabelsQuery { SectionId = ProjectFixture.RoofId, OrderBy = "code" })).Content;
+        Assert.Equal(("D2", 1), (Assert.Single(labels.Result).Code, labels.Total));
     }
 
     [Fact]
@@ -185,6 +190,13 @@ public class MediatorTests : IClassFixture<ProjectFixture>
         Assert.StartsWith("Label Part Code;Description;Area Color;Project Name;", csv[0]);
         Assert.StartsWith("B10;Beam;red;Harbour;A1;S1;;TR-9;100;first;", csv[1]);
         Assert.StartsWith("C1;;red;Harbour;A1;S1;;TR-9;50;second;", csv[2]);
+
+        using var scope = _api.Services.CreateScope();
+        var csvService = scope.ServiceProvider.GetRequiredService<ICsvService>();
+        var rows = new[] { new PackingCsvViewModel { Partcode = "B10", Info = "two\nlines" } };
+        Assert.StartsWith("B10;;;;;;;;;two lines;", Encoding.UTF8.GetString(csvService.ToCsv(rows)).TrimStart('\uFEFF'));
+        Assert.Equal("two\nlines", rows[0].Info);
+        Assert.Contains("B10;one", Encoding.UTF8.GetString(csvService.ToCsv(new[] { new { Partcode = "B10", Info = "one" } })));
     }
 
     [Fact]

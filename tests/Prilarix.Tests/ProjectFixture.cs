@@ -8,7 +8,7 @@ namespace Prilarix.Tests;
 /// </summary>
 public class ProjectFixture : ApiFactory
 {
-    public static readonly Guid AcmeId = Guid.NewGuid(), ProjectId = Guid.NewGuid(), SectionId = Guid.NewGuid(), TransportId = Guid.NewGuid();
+    public static readonly Guid AcmeId = Guid.NewGuid(), ProjectId = Guid.NewGuid(), SectionId = Guid.NewGuid(), RoofId = Guid.NewGuid(), TransportId = Guid.NewGuid();
     public static readonly Guid B10 = Guid.NewGuid(), B2 = Guid.NewGuid(), C1 = Guid.NewGuid(), LabelHistoryId = Guid.NewGuid();
     public static readonly DateTime Day = new(2024, 2, 1);
 
@@ -37,9 +37,11 @@ public class ProjectFixture : ApiFactory
             new IconEntity { Name = "arrow", Filepath = Path.Combine(Folder, "arrow.png"), Created = Day },
             new IconEntity { Name = "lost", Filepath = Path.Combine(Folder, "lost.png"), Created = Day.AddDays(1) },
             new IconEntity { Name = "old", Filepath = Path.Combine(Folder, "arrow.png"), IsActive = false },
-            new ProjectEntity { Name = "Template name", TemplateName = "Tpl", IsTemplate = true, Created = Day },
+            new ProjectEntity { Name = "Template name", TemplateName = "Tpl", IsTemplate = true, Created = Day,
+                Areas = { new AreaEntity { Code = "T1", Name = "Roof", Sections = { new SectionEntity { Id = RoofId, Code = "S2", Name = "Roof" } } } } },
             new AreaEntity { Project = project, Code = "A0", Name = "Gone", IsActive = false },
             yard,
+            new LabelEntity { SectionId = RoofId, Code = "D2", ParentLabel = new LabelEntity { SectionId = RoofId, Code = "D1", IsActive = false } },
             new AttachmentEntity { Section = deck, FileName = "deck.pdf" },
             new LabelEntity { Section = deck, Code = "A3", Lp = 4 },
             new LabelEntity { Section = deck, Code = "A4", IsActive = false },

@@ -92,7 +92,7 @@ public class HistoryGroupProfile : Profile
         CreateMap<CommentEntity, HistoryGroupEntity>()
             .ForMember(dest => dest.ChangedObjectId, opt => opt.MapFrom(src => src.Id))
             .ForMember(dest => dest.ChangedObject, opt => opt.MapFrom(src => "Comment"))
-            .ForMember(dest => dest.AddressId, opt => opt.MapFrom(src => src.Id))
+            .ForMember(dest => dest.AddressId, opt => opt.Ignore())
             ;       
         CreateMap<PackingEntity, HistoryGroupEntity>()
             .ForMember(dest => dest.ChangedObjectId, opt => opt.MapFrom(src => src.Id))

@@ -22,9 +22,9 @@ public class CsvService : ICsvService
         foreach (var obj in objects)
         {
             var properties = obj.GetType().GetProperties();
-            var newObj = obj;
+            var newObj = (T)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, null);
             foreach (var property in properties)
-                if (property.PropertyType == typeof(string))
+                if (property.PropertyType == typeof(string) && property.CanWrite)
                 {
                     var propertyValue = (string)property.GetValue(obj);
                     if (propertyValue != null)

@@ -36,7 +36,7 @@ public class GetPageableLabelsQueryHandler : GetPageableQueryHandler<LabelEntity
 
             // Sorting
             var list = new List<LabelEntity>();
-            var nullParents = entities.Where(x => x.ParentLabelId == null).ToList();
+            var nullParents = entities.Where(x => x.ParentLabelId == null || entities.All(p => p.Id != x.ParentLabelId)).ToList();
             foreach (var item in nullParents)
             {
                 list = Sort(list, entities, item);
@@ -95,7 +95,7 @@ public class GetPageableLabelsQueryHandler : GetPageableQueryHandler<LabelEntity
                 ? query.OrderByDescending(_ => _.LastModifiedBy)
                 : query.OrderBy(_ => _.LastModifiedBy),
             "code" => desc
-                ? query.OrderBy(_ => _.Code.Length).ThenBy(_ => _.Code)
+                ? query.OrderByDescending(_ => _.Code.Length).ThenByDescending(_ => _.Code)
                 : query.OrderBy(_ => _.Code.Length).ThenBy(_ => _.Code),
             "description" => desc ? query.OrderByDescending(_ => _.Description) : query.OrderBy(_ => _.Description),
             "tag" => desc ? query.OrderByDescending(_ => _.Tag) : query.OrderBy(_ => _.Tag),

@@ -25,6 +25,10 @@ public class ExportPackingsToPdfCommandHandler :
         var partcodeColumsValuesArray = new List<string> { "Item", "Code Ref.", "Tag", "Description of goods" };
 
         var transport = await this.DbContext.CargoTransports.Where(x => x.Id ==  request.CargoTransportId).FirstOrDefaultAsync(cancellationToken);
+        if (transport == null)
+        {
+            return null;
+        }
 
 
         //Total weight

@@ -15,7 +15,7 @@ using Prilarix.Application.Features.Labels.Queries.GetLabelById;
 using Prilarix.Application.Features.Labels.Queries.GetLabelPhotos;
 using Prilarix.Application.Features.Labels.Queries.GetPageableLabels;
 using Prilarix.Application.Features.Labels.Queries.GetStats;
-using Prilarix.Application.Features.Packings.Commands.ExportPackinfsToCsv;
+using Prilarix.Application.Features.Packings.Commands.ExportPackingsToCsv;
 using Prilarix.Application.Features.Packings.Queries.GetPageablePackings;
 using Prilarix.Application.Features.Packings.Queries.GetPageablePartcode;
 using Prilarix.Application.Features.Projects.Queries.GetPageableProjects;

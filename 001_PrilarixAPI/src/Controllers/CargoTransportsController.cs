@@ -2,7 +2,7 @@ using Prilarix.Application.Features.CargoTransports.Commands.ExportCargoTranspor
 using Prilarix.Application.Features.CargoTransports.Commands.ExportCargoTransportsToPdf;
 using Prilarix.Application.Features.CargoTransports.Queries.GetCargoTransportById;
 using Prilarix.Application.Features.CargoTransports.Queries.GetCargoTransportPhotos;
-using Prilarix.Application.Features.CargoTransports.Queries.GetPageableCargoes;
+using Prilarix.Application.Features.CargoTransports.Queries.GetPageableCargoTransports;
 using Prilarix.Application.Features.CargoTransports.Queries.GetPageablePhotosForTransport;
 using Prilarix.Application.Features.CargoTransports.Queries.GetTransportList;
 using Prilarix.Application.Features.Common;

@@ -4,7 +4,7 @@ using Prilarix.Application.Features.Common.Queries.GetPageable;
 using Prilarix.Application.Models.Cargoes;
 using Prilarix.Domain.Enums;
 
-namespace Prilarix.Application.Features.CargoTransports.Queries.GetPageableCargoes
+namespace Prilarix.Application.Features.CargoTransports.Queries.GetPageableCargoTransports
 {
     public class GetPageableCargoTransportsQuery : GetPageableQuery<CargoTransportViewModel>
     {

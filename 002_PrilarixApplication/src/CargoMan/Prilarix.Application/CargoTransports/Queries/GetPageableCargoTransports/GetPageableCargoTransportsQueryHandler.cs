@@ -2,7 +2,7 @@ using Prilarix.Application.Extensions;
 using Prilarix.Application.Models.Cargoes;
 using Prilarix.Domain.Enums;
 
-namespace Prilarix.Application.Features.CargoTransports.Queries.GetPageableCargoes
+namespace Prilarix.Application.Features.CargoTransports.Queries.GetPageableCargoTransports
 {
     public class GetPageableCargoTransportsQueryHandler : GetPageableQueryHandler<CargoTransportEntity, GetPageableCargoTransportsQuery, CargoTransportViewModel>
     {

@@ -8,10 +8,9 @@ using Prilarix.Application.Models.Cargoes;
 using Prilarix.Application.Features.Common;
 using Prilarix.Application.Features.Common.Queries.GetById;
 using Prilarix.Domain.Entities;
-using Prilarix.Application.Features.CargoTransports.Queries.GetCargoTransportById;
 using Prilarix.Infrastructure.Configuration;
 
-namespace Prilarix.Application.Features.CargoTransports.Queries.GetCargoTransportByIdQueryHandler;
+namespace Prilarix.Application.Features.CargoTransports.Queries.GetCargoTransportById;
 
 public class GetCargoTransportByIdQueryHandler : GetByIdQueryHandler<CargoTransportEntity,
     GetCargoTransportByIdQuery, CargoTransportViewModel>

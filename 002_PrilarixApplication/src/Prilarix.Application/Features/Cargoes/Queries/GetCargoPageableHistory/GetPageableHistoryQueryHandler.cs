@@ -1,4 +1,3 @@
-using Prilarix.Application.Features.Cargoes.Queries.GetPageableHistory;
 using Prilarix.Application.Features.Common.Queries.GetPageable;
 using Prilarix.Application.Models.History;
 using Prilarix.Domain.Entities;
@@ -10,7 +9,7 @@ using AutoMapper;
 using Microsoft.EntityFrameworkCore;
 using CustomerEntity = Prilarix.Domain.Entities.CustomerEntity;
 
-namespace Prilarix.Application.Features.Cargoes.Queries.GetCargoPageableHistory
+namespace Prilarix.Application.Features.Cargoes.Queries.GetPageableHistory
 {
     public class GetPageableHistoryQueryHandler : GetPageableQueryHandler<HistoryGroupEntity, GetPageableHistoryQuery, HistoryGroupViewModel>
     {

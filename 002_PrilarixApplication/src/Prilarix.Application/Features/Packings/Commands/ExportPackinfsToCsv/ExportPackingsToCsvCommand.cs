@@ -1,6 +1,6 @@
 using Prilarix.Application.Features.Common.Commands.ExportToCsv;
 
-namespace Prilarix.Application.Features.Packings.Commands.ExportPackinfsToCsv;
+namespace Prilarix.Application.Features.Packings.Commands.ExportPackingsToCsv;
 
 public class ExportPackingsToCsvCommand : ExportToCsvCommand
 {

@@ -6,7 +6,7 @@ using Prilarix.Domain.Entities;
 using Prilarix.Persistance.Context;
 using Microsoft.EntityFrameworkCore;
 
-namespace Prilarix.Application.Features.Packings.Commands.ExportPackinfsToCsv;
+namespace Prilarix.Application.Features.Packings.Commands.ExportPackingsToCsv;
 
 public class ExportPackingsToCsvCommandHandler :
     ExportToFileBaseHandler<PackingEntity, ExportPackingsToCsvCommand, byte[]>

@@ -8,7 +8,7 @@ public class PhotoProfile : Profile
 {
     public PhotoProfile()
     {
-        CreateMap<PhotoEntity, WeirdPhotoViewModel>();
+        CreateMap<PhotoEntity, PhotoUrlsViewModel>();
 
         CreateMap<PhotoEntity, PhotoViewModel>();
     }

@@ -53,37 +53,37 @@ namespace Prilarix.Application.Features.FileActions
         { 
             var rows = string.Join("", models.Select((model, index) =>
             {
-                if(model is CargoTransportCsvViewModel config)
+                if(model is CargoTransportCsvViewModel transport)
                 {
-                    var td1 = !string.IsNullOrEmpty(config.Transport) ? $"<td>{WebUtility.HtmlEncode(config.Transport)}</td>" : "<td></td>";
-                    var td2 = !string.IsNullOrEmpty(config.ShippingDate) ? $"<td>{WebUtility.HtmlEncode(config.ShippingDate)}</td>" : "<td></td>";
-                    var td3 = !string.IsNullOrEmpty(config.Shipment) ? $"<td>{WebUtility.HtmlEncode(config.Shipment)}</td>" : "<td></td>";
-                    var td4 = !string.IsNullOrEmpty(config.Arrived) ? $"<td>{WebUtility.HtmlEncode(config.Arrived)}</td>" : "<td></td>";
-                    var td5 = !string.IsNullOrEmpty(config.CargoType) ? $"<td>{WebUtility.HtmlEncode(config.CargoType)}</td>" : "<td></td>";
-                    var td6 = !string.IsNullOrEmpty(config.GrossWeight) ? $"<td>{WebUtility.HtmlEncode(config.GrossWeight)}</td>" : "<td></td>";
-                    var td7 = !string.IsNullOrEmpty(config.Net) ? $"<td>{WebUtility.HtmlEncode(config.Net)}</td>" : "<td></td>";
-                    var td8 = !string.IsNullOrEmpty(config.SealNr) ? $"<td>{WebUtility.HtmlEncode(config.SealNr)}</td>" : "<td></td>";
-                    var td9 = !string.IsNullOrEmpty(config.Status) ? $"<td>{WebUtility.HtmlEncode(config.Status)}</td>" : "<td></td>";
-                    var td10 = !string.IsNullOrEmpty(config.ShippingTo) ? $"<td>{WebUtility.HtmlEncode(config.ShippingTo)}</td>" : "<td></td>";
-                    var td11 = !string.IsNullOrEmpty(config.CreatedBy) ? $"<td>{WebUtility.HtmlEncode(config.CreatedBy)}</td>" : "<td></td>";
+                    var td1 = !string.IsNullOrEmpty(transport.Transport) ? $"<td>{WebUtility.HtmlEncode(transport.Transport)}</td>" : "<td></td>";
+                    var td2 = !string.IsNullOrEmpty(transport.ShippingDate) ? $"<td>{WebUtility.HtmlEncode(transport.ShippingDate)}</td>" : "<td></td>";
+                    var td3 = !string.IsNullOrEmpty(transport.Shipment) ? $"<td>{WebUtility.HtmlEncode(transport.Shipment)}</td>" : "<td></td>";
+                    var td4 = !string.IsNullOrEmpty(transport.Arrived) ? $"<td>{WebUtility.HtmlEncode(transport.Arrived)}</td>" : "<td></td>";
+                    var td5 = !string.IsNullOrEmpty(transport.CargoType) ? $"<td>{WebUtility.HtmlEncode(transport.CargoType)}</td>" : "<td></td>";
+                    var td6 = !string.IsNullOrEmpty(transport.GrossWeight) ? $"<td>{WebUtility.HtmlEncode(transport.GrossWeight)}</td>" : "<td></td>";
+                    var td7 = !string.IsNullOrEmpty(transport.Net) ? $"<td>{WebUtility.HtmlEncode(transport.Net)}</td>" : "<td></td>";
+                    var td8 = !string.IsNullOrEmpty(transport.SealNr) ? $"<td>{WebUtility.HtmlEncode(transport.SealNr)}</td>" : "<td></td>";
+                    var td9 = !string.IsNullOrEmpty(transport.Status) ? $"<td>{WebUtility.HtmlEncode(transport.Status)}</td>" : "<td></td>";
+                    var td10 = !string.IsNullOrEmpty(transport.ShippingTo) ? $"<td>{WebUtility.HtmlEncode(transport.ShippingTo)}</td>" : "<td></td>";
+                    var td11 = !string.IsNullOrEmpty(transport.CreatedBy) ? $"<td>{WebUtility.HtmlEncode(transport.CreatedBy)}</td>" : "<td></td>";
 
                     return $"<tr>{td1}{td2}{td3}{td4}{td5}{td6}{td7}{td8}{td9}{td10}{td11}</tr>";
                 }
-                if (model is PackingCsvViewModel cg) 
+                if (model is PackingCsvViewModel packing) 
                 {
                     var td1 = $"<td>{index + 1}</td>";
-                    var td2 = !string.IsNullOrEmpty(cg.Description) ? $"<td>{WebUtility.HtmlEncode(cg.Description)}</td>" : "<td></td>";
+                    var td2 = !string.IsNullOrEmpty(packing.Description) ? $"<td>{WebUtility.HtmlEncode(packing.Description)}</td>" : "<td></td>";
                     var td3 = $"<td>1</td>";
-                    var td4 = !string.IsNullOrEmpty(cg.Weight) ? $"<td>{WebUtility.HtmlEncode(cg.Weight)}</td>" : "<td></td>";
-                    var td5 = !string.IsNullOrEmpty(cg.Info) ? $"<td>{WebUtility.HtmlEncode(cg.Info)}</td>" : "<td></td>";
+                    var td4 = !string.IsNullOrEmpty(packing.Weight) ? $"<td>{WebUtility.HtmlEncode(packing.Weight)}</td>" : "<td></td>";
+                    var td5 = !string.IsNullOrEmpty(packing.Info) ? $"<td>{WebUtility.HtmlEncode(packing.Info)}</td>" : "<td></td>";
                     return $"<tr>" + td1 + td2 + td3 + td4 + td5 + "</tr>";
                 }
-                if (model is PartcodeViewModel lv)
+                if (model is PartcodeViewModel partcode)
                 {
-                    var td1 = $"<td>{((BaseEntity)lv).Lp}.</td>";
-                    var td2 = !string.IsNullOrEmpty(lv.Label.Code) ? $"<td>{WebUtility.HtmlEncode(lv.Label.Code)}</td>" : "<td></td>";
-                    var td3 = !string.IsNullOrEmpty(lv.Label.Tag) ? $"<td>{WebUtility.HtmlEncode(lv.Label.Tag)}</td>" : "<td></td>";
-                    var td4 = !string.IsNullOrEmpty(lv.Label.Description) ? $"<td>{WebUtility.HtmlEncode(lv.Label.Description)}</td>" : "<td></td>";
+                    var td1 = $"<td>{((BaseEntity)partcode).Lp}.</td>";
+                    var td2 = !string.IsNullOrEmpty(partcode.Label.Code) ? $"<td>{WebUtility.HtmlEncode(partcode.Label.Code)}</td>" : "<td></td>";
+                    var td3 = !string.IsNullOrEmpty(partcode.Label.Tag) ? $"<td>{WebUtility.HtmlEncode(partcode.Label.Tag)}</td>" : "<td></td>";
+                    var td4 = !string.IsNullOrEmpty(partcode.Label.Description) ? $"<td>{WebUtility.HtmlEncode(partcode.Label.Description)}</td>" : "<td></td>";
 
                     return $"<tr>" + td1 + td2 + td3 + td4 + "</tr>";
                 }

@@ -26,11 +26,11 @@ namespace Prilarix.Application.Features.CargoTransports.Commands.ExportCargoTran
 
         public override async Task<byte[]> Handle(ExportCargoTransportsToCsvCommand request, CancellationToken cancellationToken)
         {
-            byte[] csv = _csvService.ToCsv(GenerateCargoTransporthCsvModel(request));
+            byte[] csv = _csvService.ToCsv(GenerateCargoTransportCsvModel(request));
             return await Task.FromResult(csv);
         }
 
-        private List<CargoTransportCsvViewModel> GenerateCargoTransporthCsvModel(ExportCargoTransportsToCsvCommand request)
+        private List<CargoTransportCsvViewModel> GenerateCargoTransportCsvModel(ExportCargoTransportsToCsvCommand request)
         {
             var cargoTransportsCsvViewModel = new List<CargoTransportCsvViewModel>();
 

@@ -44,7 +44,7 @@ public class ExportCargoTransportsToPdfCommandHandler
             .ToList();
 
         List<CargoTransportCsvViewModel> selectedTransports =
-            generateCargoTransportPdfModel(filteredTransports);
+            GenerateCargoTransportPdfModel(filteredTransports);
 
         var readtext = await File.ReadAllTextAsync(Path.Combine(Directory.GetCurrentDirectory(),
             "Templates", "PageablePdfTemplate.html"));
@@ -148,13 +148,13 @@ public class ExportCargoTransportsToPdfCommandHandler
         };
     }
 
-    private List<CargoTransportCsvViewModel> generateCargoTransportPdfModel(IEnumerable<CargoTransportEntity> Transports)
+    private List<CargoTransportCsvViewModel> GenerateCargoTransportPdfModel(IEnumerable<CargoTransportEntity> transports)
     {
         List<CargoTransportCsvViewModel> transportsView = new();
-        foreach (var Transport in Transports)
+        foreach (var transport in transports)
         {
-            var TransportView = Mapper.Map<CargoTransportViewModel>(Transport);
-            var transportViewModel = Mapper.Map<CargoTransportCsvViewModel>(TransportView);
+            var transportView = Mapper.Map<CargoTransportViewModel>(transport);
+            var transportViewModel = Mapper.Map<CargoTransportCsvViewModel>(transportView);
             transportsView.Add(transportViewModel);
         }
         return transportsView;

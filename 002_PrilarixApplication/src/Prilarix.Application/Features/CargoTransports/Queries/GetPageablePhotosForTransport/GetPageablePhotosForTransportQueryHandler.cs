@@ -47,8 +47,8 @@ namespace Prilarix.Application.Features.CargoTransports.Queries.GetPageablePhoto
             int count = 0;
             int inRow = 0;
 
-            byte[] pdf;
-            PhotoViewModel pdfVm;
+            byte[] photoBytes;
+            PhotoViewModel photoVm;
 
             foreach (var entity in entities)
             {
@@ -57,14 +57,14 @@ namespace Prilarix.Application.Features.CargoTransports.Queries.GetPageablePhoto
                     result.Add(new List<PhotoViewModel>());
                 }
 
-                pdf = await File.ReadAllBytesAsync(Path.Combine(uploadsFolder, entity.FileName));
-                pdfVm = new PhotoViewModel()
+                photoBytes = await File.ReadAllBytesAsync(Path.Combine(uploadsFolder, entity.FileName));
+                photoVm = new PhotoViewModel()
                 {
                     Id = entity.Id,
                     Name = entity.FileName,
-                    FileBytes = pdf
+                    FileBytes = photoBytes
                 };
-                result[count].Add(pdfVm);
+                result[count].Add(photoVm);
 
                 if (++inRow == 100)
                 {

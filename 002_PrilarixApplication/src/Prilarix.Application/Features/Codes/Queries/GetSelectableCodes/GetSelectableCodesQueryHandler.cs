@@ -33,10 +33,10 @@ namespace Prilarix.Application.Features.Codes.Queries.GetSelectableCodes
 
             var entities = await filteredEntities.Take(50).ToListAsync();
 
-            var filter = Mapper.Map<IEnumerable<SelectlistResult>>(entities);
+            var result = Mapper.Map<IEnumerable<SelectlistResult>>(entities);
             entities.Clear();
 
-            return new BaseResponse<IEnumerable<SelectlistResult>>(HttpStatusCode.OK, filter);
+            return new BaseResponse<IEnumerable<SelectlistResult>>(HttpStatusCode.OK, result);
         }
     }
 }

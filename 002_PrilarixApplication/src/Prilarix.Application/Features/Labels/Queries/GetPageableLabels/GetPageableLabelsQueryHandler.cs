@@ -36,8 +36,8 @@ public class GetPageableLabelsQueryHandler : GetPageableQueryHandler<LabelEntity
 
             // Sorting
             var list = new List<LabelEntity>();
-            var nullParents = entities.Where(x => x.ParentLabelId == null || entities.All(p => p.Id != x.ParentLabelId)).ToList();
-            foreach (var item in nullParents)
+            var rootLabels = entities.Where(x => x.ParentLabelId == null || entities.All(p => p.Id != x.ParentLabelId)).ToList();
+            foreach (var item in rootLabels)
             {
                 list = Sort(list, entities, item);
             }

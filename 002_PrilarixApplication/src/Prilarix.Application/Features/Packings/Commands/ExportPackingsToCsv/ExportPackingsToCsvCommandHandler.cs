@@ -28,18 +28,18 @@ public class ExportPackingsToCsvCommandHandler :
 
     private async Task<List<PackingCsvViewModel>> GenerateCsvModel(ExportPackingsToCsvCommand request)
     {
-        var selectedOrders = new List<PackingCsvViewModel>();
+        var selectedPackings = new List<PackingCsvViewModel>();
         var column = new PackingCsvViewModel() { Partcode = "Label Part Code", Description = "Description", 
                 AreaColor = "Area Color", ProjectName = "Project Name", AreaCode = "Area Code", 
                 SectionCode = "Section Code",Tag = "Tag", Transport = "Transport",Weight = "Weight",Info= "Info",Created="Created",CreatedBy="Created By",Lp="Lp" };
-        selectedOrders.Add(column);
+        selectedPackings.Add(column);
         foreach (var item in await GetResult(request).ToListAsync())
         {
             var model = Mapper.Map<PackingCsvViewModel>(item);
-            selectedOrders.Add(model);
+            selectedPackings.Add(model);
         }
 
-        return selectedOrders;
+        return selectedPackings;
     }
 
     protected override IQueryable<PackingEntity> GetFilteredQuery(ExportPackingsToCsvCommand request)

@@ -22,7 +22,7 @@ public class ExportPackingsToPdfCommandHandler :
     public override async Task<byte[]> Handle(ExportPackingsToPdfCommand request, CancellationToken cancellationToken)
     {
         var columnValuesArray = new List<string> { "", "Item", "Qty", "Weight (kg)", "Info" };
-        var partcodeColumsValuesArray = new List<string> { "Item", "Code Ref.", "Tag", "Description of goods" };
+        var partcodeColumnsValuesArray = new List<string> { "Item", "Code Ref.", "Tag", "Description of goods" };
 
         var transport = await this.DbContext.CargoTransports.Where(x => x.Id ==  request.CargoTransportId).FirstOrDefaultAsync(cancellationToken);
         if (transport == null)
@@ -89,7 +89,7 @@ public class ExportPackingsToPdfCommandHandler :
             .SetParameter("@portOfLoading", transport.PortOfLoading ?? "")
             .SetParameter("@portOfDischarge", transport.PortOfDischarge ?? "")
             .SetTableNames("@columnNames", columnValuesArray.ToArray())
-            .SetTableNames("@partcodeColumnNames", partcodeColumsValuesArray.ToArray())
+            .SetTableNames("@partcodeColumnNames", partcodeColumnsValuesArray.ToArray())
             .SetModelTable<PackingCsvViewModel>("@products", selectedPackingsPdf)
             .SetModelTable<PartcodeViewModel>("@partcode", selectedPartcode)
             .SetParameter("@totalInfo", totalInfo)
@@ -135,10 +135,10 @@ public class ExportPackingsToPdfCommandHandler :
     }
 
     private List<PackingCsvViewModel> GeneratePackingsPdfModel(
-    IEnumerable<PackingEntity> Packings)
+    IEnumerable<PackingEntity> packings)
     {
         var selectedPackings = new List<PackingCsvViewModel>();
-        foreach (var item in Packings)
+        foreach (var item in packings)
         {
             var model = Mapper.Map<PackingCsvViewModel>(item);
             selectedPackings.Add(model);
@@ -147,10 +147,10 @@ public class ExportPackingsToPdfCommandHandler :
         return selectedPackings;
     }
     private List<PartcodeViewModel> GeneratePartcodePdfModel(
-    IEnumerable<PackingEntity> Packings)
+    IEnumerable<PackingEntity> packings)
     {
         var selectedPartcode = new List<PartcodeViewModel>();
-        foreach (var item in Packings)
+        foreach (var item in packings)
         {
             var model = Mapper.Map<PartcodeViewModel>(item);
             selectedPartcode.Add(model);

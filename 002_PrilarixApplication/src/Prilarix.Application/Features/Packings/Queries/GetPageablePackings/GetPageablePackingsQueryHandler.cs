@@ -22,21 +22,21 @@ namespace Prilarix.Application.Features.Packings.Queries.GetPageablePackings
 		protected override async Task<PaginationResult<PackingViewModel>> GetResultAsync(GetPageablePackingsQuery request)
 		{
 			var queryTotal = GetSearchTermFilteredQuery(request);
-			var lst = GetOrderBy(queryTotal, request.OrderBy, request.Desc);
+			var query = GetOrderBy(queryTotal, request.OrderBy, request.Desc);
 
 			if ( request.PageNumber > 1 )
 			{
-				lst = lst.Skip((request.PageNumber - 1) * request.PageSize);
+				query = query.Skip((request.PageNumber - 1) * request.PageSize);
 			}
 
-			lst = lst.Take(request.PageSize);
+			query = query.Take(request.PageSize);
 
-			var lstResult = await lst.ToListAsync();
-			var vms = Mapper.Map<IEnumerable<PackingViewModel>>(lstResult);
+			var entities = await query.ToListAsync();
+			var result = Mapper.Map<IEnumerable<PackingViewModel>>(entities);
 
-			lstResult.Clear();
+			entities.Clear();
 
-			return new PaginationResult<PackingViewModel>(vms, queryTotal.Count());
+			return new PaginationResult<PackingViewModel>(result, queryTotal.Count());
 		}
 
 		protected override IQueryable<PackingEntity> GetFilteredQuery(GetPageablePackingsQuery request)

@@ -54,12 +54,12 @@ namespace Prilarix.Application.Features.Projects.Queries.GetProjectById
 
         public override async Task<BaseResponse<ProjectViewModel>> Handle(GetProjectByIdWithPermissionsQuery request, CancellationToken cancellationToken)
         {
-            var responseReceived = await this.GetFilteredQuery(request)
+            var entity = await this.GetFilteredQuery(request)
                                 .FirstOrDefaultAsync(x => x.Id.Equals(request.Id), cancellationToken);
 
-            if (responseReceived != null)
+            if (entity != null)
             {
-                var result = Mapper.Map<ProjectViewModel>(responseReceived);
+                var result = Mapper.Map<ProjectViewModel>(entity);
 
                 result.isAccess = true;
                 return new BaseResponse<ProjectViewModel>(System.Net.HttpStatusCode.OK, result, null);

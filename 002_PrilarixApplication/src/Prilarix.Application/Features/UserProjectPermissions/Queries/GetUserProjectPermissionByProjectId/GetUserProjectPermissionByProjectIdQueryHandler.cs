@@ -16,9 +16,9 @@ public class GetUserProjectPermissionByProjectIdQueryHandler : IRequestHandler<G
     }
     public async Task<BaseResponse<UserProjectPermissionsForProjectViewModel>> Handle(GetUserProjectPermissionByProjectIdQuery request, CancellationToken cancellationToken)
     {
-        var per = new UserProjectPermissionsForProjectViewModel();
-        var newPer = new Permission() { PermissionId = Guid.NewGuid(), Id = Guid.NewGuid(), Name = "tmp" };
-        per.FullProjectPermissions.Add(newPer);
-        return new BaseResponse<UserProjectPermissionsForProjectViewModel>(HttpStatusCode.OK,per );
+        var permissions = new UserProjectPermissionsForProjectViewModel();
+        var permission = new Permission() { PermissionId = Guid.NewGuid(), Id = Guid.NewGuid(), Name = "tmp" };
+        permissions.FullProjectPermissions.Add(permission);
+        return new BaseResponse<UserProjectPermissionsForProjectViewModel>(HttpStatusCode.OK,permissions );
     }
 }

@@ -2,7 +2,7 @@ using Prilarix.Domain.Common;
 
 namespace Prilarix.Application.Models.Photos;
 
-public class WeirdPhotoViewModel : BaseAuditableEntity
+public class PhotoUrlsViewModel : BaseAuditableEntity
 {
 	public string[]? PhotoUrls { get; set; }
 }

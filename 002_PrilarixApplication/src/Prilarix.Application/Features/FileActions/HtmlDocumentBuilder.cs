@@ -1,6 +1,5 @@
 using Prilarix.Application.Models.Cargoes;
 using Prilarix.Application.Models.PackingLists;
-using Prilarix.Domain.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -80,7 +79,7 @@ namespace Prilarix.Application.Features.FileActions
                 }
                 if (model is PartcodeViewModel partcode)
                 {
-                    var td1 = $"<td>{((BaseEntity)partcode).Lp}.</td>";
+                    var td1 = $"<td>{partcode.Lp}.</td>";
                     var td2 = !string.IsNullOrEmpty(partcode.Label.Code) ? $"<td>{WebUtility.HtmlEncode(partcode.Label.Code)}</td>" : "<td></td>";
                     var td3 = !string.IsNullOrEmpty(partcode.Label.Tag) ? $"<td>{WebUtility.HtmlEncode(partcode.Label.Tag)}</td>" : "<td></td>";
                     var td4 = !string.IsNullOrEmpty(partcode.Label.Description) ? $"<td>{WebUtility.HtmlEncode(partcode.Label.Description)}</td>" : "<td></td>";

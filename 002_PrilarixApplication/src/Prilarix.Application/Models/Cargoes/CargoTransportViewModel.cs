@@ -66,7 +66,7 @@ public class CargoTransportViewModel : BaseAuditableEntity
 				return "Unknown Type";
 			}
 
-			if ((int)this.CargoType >= 12)
+			if (this.CargoType >= Domain.Enums.CargoType.Truck3Axles)
 			{
 				return "Trailer";
 			}

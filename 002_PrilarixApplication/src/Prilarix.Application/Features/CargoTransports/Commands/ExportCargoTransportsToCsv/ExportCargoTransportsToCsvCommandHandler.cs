@@ -70,7 +70,6 @@ namespace Prilarix.Application.Features.CargoTransports.Commands.ExportCargoTran
             };
 
             cargoTransportsCsvViewModel.Add(cargoTransportLabelCsv);
-            cargoTransportLabelCsv = null;
 
             foreach (var queryItem in GetResult(request).ToList())
             {

@@ -50,9 +50,8 @@ public class GetPageableLabelsQueryHandler : GetPageableQueryHandler<LabelEntity
         }
 
         var totalTask = queryTotal.CountAsync();
-        var resultTemp = Mapper.Map<IEnumerable<LabelViewModel>>(entities);
+        var result = Mapper.Map<IEnumerable<LabelViewModel>>(entities);
         entities.Clear();
-        var result = resultTemp;
         var total = await totalTask;
 
         return new PaginationResult<LabelViewModel>(result, total);

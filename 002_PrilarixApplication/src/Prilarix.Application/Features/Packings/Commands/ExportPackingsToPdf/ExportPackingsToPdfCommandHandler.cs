@@ -76,7 +76,7 @@ public class ExportPackingsToPdfCommandHandler :
             .SetParameter("@shipmentNr", transport.Shipment ?? "")
             .SetParameter("@packingListNr", transport.Transport ?? "")
             .SetParameter("@containerSize", transport.CargoType == null ? "No information" : $"L: {cargoSize?.Length} W: {cargoSize?.Width} H: {cargoSize?.Height}" )
-            .SetParameter("@type", transport.CargoType == null ? "" : CargoDecoder((int)transport.CargoType))
+            .SetParameter("@type", transport.CargoType == null ? "" : CargoDecoder(transport.CargoType))
             .SetParameter("@sealNr", transport.SealNr ?? "")
             .SetParameter("@originCountry", transport.CountryOfOrigin ?? "")
             .SetParameter("@loadingDate", transport.LoadingDate?.ToString("dd-MM-yyyy") ?? "")
@@ -159,39 +159,39 @@ public class ExportPackingsToPdfCommandHandler :
         return selectedPartcode;
     }
 
-    private string CargoDecoder(int? value)
+    private string CargoDecoder(CargoType? value)
     {
         if (value != null)
         {
             switch (value)
             {
-                case 1:
+                case CargoType.TwentyFtFlatRackContainer:
                     return "Twenty Ft Flat Rack Container";
-                case 2:
+                case CargoType.TwentyFtHighCubeDryContainers:
                     return "Twenty Ft High Cube Dry Containers";
-                case 3:
+                case CargoType.TwentyFtOpenTopContainers:
                     return "Twenty Ft Open Top Containers";
-                case 4:
+                case CargoType.TwentyFtStandardDryContainer:
                     return "Twenty Ft Standard Dry Container";
-                case 5:
+                case CargoType.FortyFtFlatRackContainer:
                     return "Forty Ft Flat Rack Container";
-                case 6:
+                case CargoType.FortyFtHighCubeDryContainers:
                     return "Forty Ft High Cube Dry Containers";
-                case 7:
+                case CargoType.FortyFtHighCubeReeferContainer:
                     return "Forty Ft High Cube Reefer Container";
-                case 8:
+                case CargoType.FortyFtOpenTopContainer:
                     return "Forty Ft Open Top Container";
-                case 9:
+                case CargoType.FortyFtStandardDryContainer:
                     return "Forty Ft Standard Dry Container";
-                case 10:
+                case CargoType.FortyFiveFtHighCubeDryContainers:
                     return "Forty Five Ft High Cube Dry Containers";
-                case 11:
+                case CargoType.FortyFiveFtHighCubeReeferContainer:
                     return "Forty Five Ft High Cube Reefer Container";
-                case 12:
+                case CargoType.Truck3Axles:
                     return "Truck 3 Axles";
-                case 13:
+                case CargoType.TruckSemitrailer:
                     return "Truck Semitrailer";
-                case 14:
+                case CargoType.TruckSemitrailerFlatbed:
                     return "Truck Semitrailer Flatbed";
                 default:
                     return "Unknown status";
